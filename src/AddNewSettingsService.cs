@@ -1,0 +1,49 @@
+/*
+ * Creates a new connection settings component in two steps. AddNew asks the serializer agent to
+ * initialize the component. The serializer later replies with an InitializeResult, and Handle
+ * turns that reply into a blank presenter and an answer on the caller's channel.
+ */
+using System;
+using System.Threading.Tasks;
+
+using AgentModel;
+using AgentModel.Contract;
+
+using ConnectionSettings.Application.Messages;
+
+using EditorModule.Messages.CommandResults;
+
+namespace ConnectionSettings.Application
+{
+    internal sealed class AddNewSettingsService : BaseAgent, IAddNewSettingsService
+    {
+        private readonly IAgent<ISerializerMessage> _serializer;
+        private readonly IAgent<IPresenterManagerMessage> _presenterManager;
+
+        public AddNewSettingsService(IAgent<Exception> errorHandler, IAgent<LogMessage> logAgent, IAgent<ISerializerMessage> serializer,
+            IAgent<IPresenterManagerMessage> presenterManager) : base(errorHandler, logAgent)
+        {
+            _serializer = serializer;
+            _presenterManager = presenterManager;
+
+            // This registration routes the serializer's reply to Handle; without it the reply to
+            // AddNew's request would go unhandled.
+            RegisterHandler<InitializeResult>(Handle);
+        }
+
+        public Task AddNew(Guid connectionSettingsComponentUId, string fileName,
+            EditorModule.MessageSystem.CommandHeaders.ReturnAddressHeader<CreateComponentByFileNamesResult> resultChannel)
+        {
+            return _serializer.Send(new Initialize(resultChannel, connectionSettingsComponentUId, fileName, this));
+        }
+
+        private Task Handle(InitializeResult c)
+        {
+            // Presenter creation and the reply to the caller run at the same time, and the new
+            // presenter starts with an empty address and port.
+            return Task.WhenAll(
+                _presenterManager.Send(new AddNewPresenter(c.ComponentUId, string.Empty, string.Empty)),
+                c.Header.ReturnChannel.Send(new CreateComponentByFileNamesResult { Component = new EditorModule.Messages.ProjectComponent { UniqueId = c.ComponentUId } }).AsTask());
+        }
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * Holds the shared plugin name used in event sender URNs and a dash placeholder.
+ */
+namespace ConnectionSettings.Application
+{
+    public sealed class Constants
+    {
+        public static string PluginName => "device_connection_settings_editor.plugin";
+
+        public static string UnsetDeviceInformation => "-";
+    }
+}

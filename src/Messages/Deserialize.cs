@@ -1,0 +1,14 @@
+namespace ConnectionSettings.Application.Messages;
+
+/// <summary>
+/// Identifies the component only; the settings are returned as a DeserializeResult.
+/// </summary>
+public sealed class Deserialize : ISerializerMessage
+{
+    public Guid ConnectionSettingsComponentUId { get; }
+	
+    public Deserialize(Guid connectionSettingsComponentUId)
+    {
+        ConnectionSettingsComponentUId = connectionSettingsComponentUId;
+    }
+}

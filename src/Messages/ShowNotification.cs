@@ -1,0 +1,26 @@
+/*
+ * A presenter notice that is either a success with no text or an error with a title and message.
+ */
+namespace ConnectionSettings.Application.Messages
+{
+    public sealed class ShowNotification : IEditorPresenterMessage
+    {
+        public string ErrorTitle { get; }
+        public string ErrorMessage { get; }
+        /// <summary>
+        /// This is true only when both texts are non-null. AsSuccess gives false, and so does
+        /// WithError("Title", null).
+        /// </summary>
+        public bool IsFailure => ErrorMessage != null && ErrorTitle != null;
+        private ShowNotification(string errorTitle = null, string errorMessage = null)
+        {
+            ErrorTitle = errorTitle;
+            ErrorMessage = errorMessage;
+        }
+        
+        public static ShowNotification AsSuccess() => 
+            new ();
+        public static ShowNotification WithError(string errorTitle, string errorMessage) => 
+            new (errorTitle, errorMessage);
+    }
+}

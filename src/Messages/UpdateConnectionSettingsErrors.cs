@@ -1,0 +1,27 @@
+/*
+ * A presenter message that carries one error text for each connection field: login, password, IP
+ * address and port.
+ */
+namespace ConnectionSettings.Application.Messages
+{
+    public sealed class UpdateConnectionSettingsErrors : IEditorPresenterMessage
+    {
+        public string LoginErrorMessage { get;}
+        public string PasswordErrorMessage { get; }
+        public string IpAddressErrorMessage { get; }
+        public string PortErrorMessage { get; }
+
+        /// <summary>
+        /// Each argument is stored in the property of the same position, as given. Null or empty
+        /// texts are not checked here.
+        /// </summary>
+        public UpdateConnectionSettingsErrors(string loginErrorMessage1, string passwordErrorMessage,
+            string ipAddressErrorMessage, string portErrorMessage)
+        {
+            LoginErrorMessage = loginErrorMessage1;
+            PasswordErrorMessage = passwordErrorMessage;
+            IpAddressErrorMessage = ipAddressErrorMessage;
+            PortErrorMessage = portErrorMessage;
+        }
+    }
+}

@@ -1,0 +1,52 @@
+/*
+ * Opens a saved settings component. Open asks the serializer to read the file, and the serializer
+ * replies with a DeserializeFromFileResult. Handle turns that result into a presenter and a reply
+ * on the caller's channel.
+ */
+using System;
+using System.Threading.Tasks;
+
+using AgentModel;
+using AgentModel.Contract;
+
+using ConnectionSettings.Application.Messages;
+
+using EditorModule.Messages.CommandResults;
+
+using FunctionalProgramming;
+
+namespace ConnectionSettings.Application
+{
+    internal sealed class OpenSettingsFromFileService : BaseAgent, IOpenSettingsFromFileService
+    {
+        private readonly IAgent<ISerializerMessage> _serializer;
+        private readonly IAgent<IPresenterManagerMessage> _presenterManager;
+
+        public OpenSettingsFromFileService(IAgent<Exception> errorHandler, IAgent<LogMessage> logger, IAgent<ISerializerMessage> serializer,
+            IAgent<IPresenterManagerMessage> presenterManager) : base(errorHandler, logger)
+        {
+            _serializer = serializer;
+            _presenterManager = presenterManager;
+            // Must be registered before any Open call so that the serializer's reply has a
+            // handler.
+            RegisterHandler<DeserializeFromFileResult>(Handle);
+        }
+
+        public Task Open(Guid connectionSettingsComponentUId, string fileName,
+            EditorModule.MessageSystem.CommandHeaders.ReturnAddressHeader<EditorModule.MessageSystem.SuccessfulResult> header)
+        {
+            return _serializer.Send(new DeserializeFromFile(header, connectionSettingsComponentUId, fileName, Self));
+        }
+
+        private Task Handle(DeserializeFromFileResult r)
+        {
+            // The presenter is created with the loaded address and port before the exception is
+            // checked, so it exists even when deserialization reported an error. The reply is sent
+            // only after that send completes.
+            return _presenterManager.Send(new AddNewPresenter(r.ConnectionSettingsComponentUId, r.IpAddress, r.Port))
+                .Then(() => r.Exception.Match(
+                    ex => r.Header.ReturnChannel.Send(new EditorModule.MessageSystem.SystemErrorResult(ex)),
+                    () => r.Header.ReturnChannel.Send(new OpenComponentFromFileResult { Component = new EditorModule.Messages.ProjectComponent { UniqueId = r.ConnectionSettingsComponentUId } })));
+        }
+    }
+}
