@@ -11,24 +11,8 @@ using Ninject;
 
 namespace ConnectionSettings.Application;
 
-internal sealed class AddNewSettingsService : BaseAgent, IAddNewSettingsService
+internal sealed partial class AddNewSettingsService : BaseAgent, IAddNewSettingsService
 {
-    private readonly IAgent<ISerializerMessage> _serializer;
-    private readonly IAgent<IPresenterManagerMessage> _presenterManager;
-
-    public AddNewSettingsService(
-        [Inject(agentType: InjectingAgentType.ErrorHandler)] IAgent<Exception> errorHandler,
-        [Inject(agentType: InjectingAgentType.Logger)] IAgent<LogMessage> logAgent,
-        [Inject(ConnectionSettingsDiKeys.SerializerAgent)] IAgent<ISerializerMessage> serializer,
-        [Inject(ConnectionSettingsDiKeys.PresenterManager)] IAgent<IPresenterManagerMessage> presenterManager)
-        : base(errorHandler, logAgent, null)
-    {
-        _serializer = serializer;
-        _presenterManager = presenterManager;
-
-        RegisterHandler<InitializeResult>(Handle);
-    }
-
     public Task AddNew(
         Guid connectionSettingsComponentUId,
         string fileName,
@@ -37,8 +21,8 @@ internal sealed class AddNewSettingsService : BaseAgent, IAddNewSettingsService
         // The serializer replies with an InitializeResult to this agent, and the registered
         // handler then finishes the request on the given result channel.
         return _serializer.Send(new Initialize(
-            resultChannel: resultChannel,
-            settingsComponentUId: connectionSettingsComponentUId,
+            header: resultChannel,
+            componentUId: connectionSettingsComponentUId,
             fileName: fileName,
             sender: this));
     }
@@ -51,7 +35,7 @@ internal sealed class AddNewSettingsService : BaseAgent, IAddNewSettingsService
     {
         return Task.WhenAll(
             _presenterManager.Send(new AddNewPresenter(
-                settingsComponentUId: c.ComponentUId, 
+                projectComponentUId: c.ComponentUId, 
                 login: string.Empty,
                 password: string.Empty,
                 ipAddress: string.Empty,

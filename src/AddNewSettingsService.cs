@@ -15,7 +15,7 @@ using EditorModule.Messages.CommandResults;
 
 namespace ConnectionSettings.Application
 {
-    internal sealed class AddNewSettingsService : BaseAgent, IAddNewSettingsService
+    internal sealed partial class AddNewSettingsService : BaseAgent, IAddNewSettingsService
     {
         private readonly IAgent<ISerializerMessage> _serializer;
         private readonly IAgent<IPresenterManagerMessage> _presenterManager;
@@ -29,21 +29,6 @@ namespace ConnectionSettings.Application
             // This registration routes the serializer's reply to Handle; without it the reply to
             // AddNew's request would go unhandled.
             RegisterHandler<InitializeResult>(Handle);
-        }
-
-        public Task AddNew(Guid connectionSettingsComponentUId, string fileName,
-            EditorModule.MessageSystem.CommandHeaders.ReturnAddressHeader<CreateComponentByFileNamesResult> resultChannel)
-        {
-            return _serializer.Send(new Initialize(resultChannel, connectionSettingsComponentUId, fileName, this));
-        }
-
-        private Task Handle(InitializeResult c)
-        {
-            // Presenter creation and the reply to the caller run at the same time, and the new
-            // presenter starts with an empty address and port.
-            return Task.WhenAll(
-                _presenterManager.Send(new AddNewPresenter(c.ComponentUId, string.Empty, string.Empty)),
-                c.Header.ReturnChannel.Send(new CreateComponentByFileNamesResult { Component = new EditorModule.Messages.ProjectComponent { UniqueId = c.ComponentUId } }).AsTask());
         }
     }
 }

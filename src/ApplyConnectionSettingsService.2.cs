@@ -12,32 +12,8 @@ using UniformResourceName;
 
 namespace ConnectionSettings.Application;
 
-internal class ApplyConnectionSettingsService : BaseAgent, IApplyConnectionSettingsService
+internal partial class ApplyConnectionSettingsService : BaseAgent, IApplyConnectionSettingsService
 {
-    private readonly IEventHandler _eventHandler;
-
-    public ApplyConnectionSettingsService(
-        [Inject(agentType: InjectingAgentType.ErrorHandler)] IAgent<Exception> errorHandler,
-        [Inject(agentType: InjectingAgentType.Logger)] IAgent<LogMessage> logAgent,
-        IEventHandler eventHandler)
-        : base(errorHandler, logAgent, null)
-    {
-        _eventHandler = eventHandler;
-    }
-
-    public Task ApplyCurrentSettings(Guid connectionSettingsComponentUId, IReplyAgent<IPresenterManagerMessage> presenterManager)
-    {
-        // Either lookup failing with null throws, so a component that has no presenter or no
-        // current settings faults the returned task.
-        return presenterManager
-            .Ask<IReplyAgent<IEditorPresenterMessage>>(new GetPresenterByComponentUId(connectionSettingsComponentUId))
-            .Then(agent => agent ?? throw new InvalidOperationException())
-            .Then(editorPresenter => editorPresenter
-                .Ask<GetCurrentSettingsResult>(new GetCurrentSettings())
-                .Then(result => result ?? throw new InvalidOperationException())
-                .Then(result => Handle(result, connectionSettingsComponentUId)));
-    }
-
     public Task Apply(
         Guid connectionSettingsComponentUId,
         SettingsData ip,
@@ -48,6 +24,9 @@ internal class ApplyConnectionSettingsService : BaseAgent, IApplyConnectionSetti
     {
         // The Some/Where/Match chain works as an if/else. Invalid or empty input shows errors on
         // the sender, and only complete valid settings raise the applied event.
+        // The option is Some only when the settings are rejected, so Match's first branch
+        // shows errors. For example, an empty login makes AreSettingsNotEmpty false, the
+        // filter passes and ShowErrors runs. No not-applied event is raised on this path.
         return Prelude
             .Some()
             .Where(_ => AreSettingsNotValid(ip, port) || !AreSettingsNotEmpty(ip.Value, port.Value, login, password))
@@ -68,6 +47,8 @@ internal class ApplyConnectionSettingsService : BaseAgent, IApplyConnectionSetti
     {
         // While a connection is already being started, nothing is done, so repeated requests do
         // not send the status and address updates twice.
+        // Nothing happens while a connection is already started. Otherwise the presenter is
+        // switched to ConnectionStarted and shown the address before validation runs.
         return Prelude
             .Some()
             .Where(_ => r.ConnectionStatus != ConnectionStatus.ConnectionStarted)
@@ -77,8 +58,11 @@ internal class ApplyConnectionSettingsService : BaseAgent, IApplyConnectionSetti
 
                 // The status and IP updates go out only when the result carries a sender. The
                 // option is passed on so the error branch below can still use it.
+                // With no sender the status updates are skipped. A rejection then throws
+                // InvalidOperationException through ThrowIfNone, while acceptance still raises
+                // the applied event.
                 return sender.Tap(sender => Task.WhenAll(
-                        sender.Send(new UpdateConnectionStatus(ConnectionStatus.ConnectionStarted)),
+                        sender.Send(new UpdateConnectionStatus(ConnectionStatus.ConnectionStarted, false, null)),
                         sender.Send(new UpdateDeviceIpAddress(r.IpAddress.Value))))
                     .Then(opt =>
                     {
@@ -111,8 +95,7 @@ internal class ApplyConnectionSettingsService : BaseAgent, IApplyConnectionSetti
             },
             () => Task.CompletedTask);
     }
-    
-    
+
     /// <summary>
     /// A field gets an error text only when it is null or empty. A value that is non-empty but
     /// invalid leaves every field error null and gets just the notification and the reset.
@@ -124,24 +107,15 @@ internal class ApplyConnectionSettingsService : BaseAgent, IApplyConnectionSetti
         string password,
         IAgent<IEditorPresenterMessage> presenter)
         => Task.WhenAll(
+            // Each error text is null for a filled field, so only empty fields are flagged. The
+            // arguments go login, password, address, port, which differs from this method's
+            // parameter order. If only the validity check fails and every field is filled, all
+            // four texts are null and only the notification and the reset appear.
             presenter.Send(new UpdateConnectionSettingsErrors(
-                LoginError: string.IsNullOrEmpty(login) ? Resources.EmptyLoginErrorMessage : null,
-                PasswordError: string.IsNullOrEmpty(password) ? Resources.EmptyPasswordErrorMessage : null,
-                IpError: string.IsNullOrEmpty(ipAddress) ? Resources.EmptyIpAddressErrorMessage : null,
-                PortError: string.IsNullOrEmpty(port) ? Resources.EmptyPortErrorMessage : null)),
+                loginErrorMessage1: string.IsNullOrEmpty(login) ? Resources.EmptyLoginErrorMessage : null,
+                passwordErrorMessage: string.IsNullOrEmpty(password) ? Resources.EmptyPasswordErrorMessage : null,
+                ipAddressErrorMessage: string.IsNullOrEmpty(ipAddress) ? Resources.EmptyIpAddressErrorMessage : null,
+                portErrorMessage: string.IsNullOrEmpty(port) ? Resources.EmptyPortErrorMessage : null)),
             presenter.Send(ShowNotification.WithError(Resources.IncorrectDeviceSettings, Resources.ConnectionСannotBeEstablished)),
             presenter.Send(new ResetDeviceInformation()));
-
-    /// <summary>
-    /// Reads as "at least one of the IP and port is invalid". Login and password have no validity
-    /// flag, only an emptiness check.
-    /// </summary>
-    private static bool AreSettingsNotValid(SettingsData ipAddress, SettingsData port)
-        => !ipAddress.IsValid || !port.IsValid;
-    
-    private static bool AreSettingsNotEmpty(string ipAddress, string port, string login, string password)
-        => !string.IsNullOrEmpty(ipAddress) &&
-           !string.IsNullOrEmpty(port) &&
-           !string.IsNullOrEmpty(login) &&
-           !string.IsNullOrEmpty(password);
 }

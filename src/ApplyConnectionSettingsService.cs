@@ -22,7 +22,7 @@ using static FunctionalProgramming.Prelude;
 
 namespace ConnectionSettings.Application
 {
-    internal class ApplyConnectionSettingsService : BaseAgent, IApplyConnectionSettingsService
+    internal partial class ApplyConnectionSettingsService : BaseAgent, IApplyConnectionSettingsService
     {
         private readonly IEventHandler _eventHandler;
 
@@ -38,6 +38,8 @@ namespace ConnectionSettings.Application
         /// </summary>
         public Task ApplyCurrentSettings(Guid connectionSettingsComponentUId, IReplyAgent<IPresenterManagerMessage> presenterManager)
         {
+            // Either lookup failing with null throws, so a component that has no presenter or no
+            // current settings faults the returned task.
             return presenterManager
                 .Ask<IReplyAgent<IEditorPresenterMessage>>(new GetPresenterByComponentUId(connectionSettingsComponentUId))
                 .Then(agent => agent ?? throw new InvalidOperationException())
@@ -47,80 +49,10 @@ namespace ConnectionSettings.Application
                     .Then(result => Handle(result, connectionSettingsComponentUId)));
         }
 
-        public Task Apply(Guid connectionSettingsComponentUId, SettingsData ip, SettingsData port, string login, string password,
-            IAgent<IEditorPresenterMessage> sender)
-        {
-            // The option is Some only when the settings are rejected, so Match's first branch
-            // shows errors. For example, an empty login makes AreSettingsNotEmpty false, the
-            // filter passes and ShowErrors runs. No not-applied event is raised on this path.
-            return Some()
-                .Where(_ => AreSettingsNotValid(ip, port) || !AreSettingsNotEmpty(ip.Value, port.Value, login, password))
-                .Match(_ => ShowErrors(ip.Value, port.Value, login, password, sender), () => _eventHandler.Send(
-                    new ConnectionSettingsAppliedEvent
-                    {
-                        SenderPluginUrn = UniformResourceName.Urn.FromNss(Constants.PluginName),
-                        ConnectionSettingsComponentUId = connectionSettingsComponentUId,
-                        IpAddress = ip.Value,
-                        Port = port.Value,
-                        Login = login,
-                        Password = password
-                    }));
-        }
-
-        private Task Handle(GetCurrentSettingsResult r, Guid connectionSettingsComponentUId)
-        {
-            // Nothing happens while a connection is already started. Otherwise the presenter is
-            // switched to ConnectionStarted and shown the address before validation runs.
-            return Some()
-                .Where(_ => r.ConnectionStatus != ConnectionStatus.ConnectionStarted)
-                .Match(_ =>
-                {
-                    // With no sender the status updates are skipped. A rejection then throws
-                    // InvalidOperationException through ThrowIfNone, while acceptance still raises
-                    // the applied event.
-                    return r.Sender
-                        .AsOption()
-                        .Tap(sender => Task.WhenAll(
-                            sender.Send(new UpdateConnectionStatus(ConnectionStatus.ConnectionStarted)),
-                            sender.Send(new UpdateDeviceIpAddress(r.IpAddress.Value))))
-                        .Then(opt => Some()
-                            .Where(__ => AreSettingsNotValid(r.IpAddress, r.Port) || !AreSettingsNotEmpty(r.IpAddress.Value, r.Port.Value, r.Login, r.Password))
-                            .Bind(__ => opt.ThrowIfNone<InvalidOperationException>())
-                            .Match(sender => Task.WhenAll(
-                                ShowErrors(r.IpAddress.Value, r.Port.Value, r.Login, r.Password, sender),
-                                _eventHandler.Send(new ConnectionSettingsNotAppliedEvent
-                                {
-                                    SenderPluginUrn = UniformResourceName.Urn.FromNss(Constants.PluginName),
-                                    ConnectionSettingsComponentUId = connectionSettingsComponentUId
-                                })),
-                                () => _eventHandler.Send(new ConnectionSettingsAppliedEvent
-                                {
-                                    SenderPluginUrn = UniformResourceName.Urn.FromNss(Constants.PluginName),
-                                    ConnectionSettingsComponentUId = connectionSettingsComponentUId,
-                                    IpAddress = r.IpAddress.Value,
-                                    Port = r.Port.Value,
-                                    Login = r.Login,
-                                    Password = r.Password
-                                })));
-                }, () => Task.CompletedTask);
-        }
-
-        private static Task ShowErrors(string ipAddress, string port, string login, string password, IAgent<IEditorPresenterMessage> presenter)
-        {
-            // Each error text is null for a filled field, so only empty fields are flagged. The
-            // arguments go login, password, address, port, which differs from this method's
-            // parameter order. If only the validity check fails and every field is filled, all
-            // four texts are null and only the notification and the reset appear.
-            return Task.WhenAll(
-                presenter.Send(new UpdateConnectionSettingsErrors(
-                    string.IsNullOrEmpty(login) ? Properties.Resources.EmptyLoginErrorMessage : null,
-                    string.IsNullOrEmpty(password) ? Properties.Resources.EmptyPasswordErrorMessage : null,
-                    string.IsNullOrEmpty(ipAddress) ? Properties.Resources.EmptyIpAddressErrorMessage : null,
-                    string.IsNullOrEmpty(port) ? Properties.Resources.EmptyPortErrorMessage : null)),
-                presenter.Send(ShowNotification.WithError(Properties.Resources.IncorrectDeviceSettings, Properties.Resources.ConnectionСannotBeEstablished)),
-                presenter.Send(new ResetDeviceInformation()));
-        }
-
+        /// <summary>
+        /// Reads as "at least one of the IP and port is invalid". Login and password have no validity
+        /// flag, only an emptiness check.
+        /// </summary>
         private static bool AreSettingsNotValid(SettingsData ipAddress, SettingsData port)
         {
             // Validity comes from SettingsData.IsValid and is separate from the emptiness check

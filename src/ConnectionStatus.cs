@@ -4,6 +4,9 @@
  */
 namespace ConnectionSettings.Application
 {
+    /// <summary>
+    /// UpdateDeviceInformationService sets Connected and ConnectionFailed.
+    /// </summary>
     public enum ConnectionStatus
     {
         Disconnected,

@@ -10,6 +10,10 @@ using ConnectionSettings.Application.Messages;
 
 namespace ConnectionSettings.Application
 {
+    /// <summary>
+    /// ApplyCurrentSettings takes the presenter manager to look up settings; Apply gets them already
+    /// split, with IP address and port carrying validity flags.
+    /// </summary>
     public interface IApplyConnectionSettingsService
     {
         Task ApplyCurrentSettings(Guid connectionSettingsComponentUId, IReplyAgent<IPresenterManagerMessage> presenterManager);

@@ -9,6 +9,9 @@ using EditorModule.MessageSystem.CommandHeaders;
 
 namespace ConnectionSettings.Application
 {
+    /// <summary>
+    /// The header receives the SuccessfulResult when opening is done.
+    /// </summary>
     public interface IOpenSettingsFromFileService
     {
         Task Open(Guid connectionSettingsComponentUId, string fileName, ReturnAddressHeader<SuccessfulResult> header);

@@ -10,6 +10,9 @@ using FunctionalProgramming;
 
 namespace ConnectionSettings.Application
 {
+    /// <summary>
+    /// Works per connection settings component.
+    /// </summary>
     public interface IRollBackService
     {
         Task Rollback(Guid connectionSettingsComponentUId, Option<IMessageChannel<RollbackComponentChangesResult>> returnChannel);

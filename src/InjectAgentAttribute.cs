@@ -17,6 +17,8 @@ namespace ConnectionSettings.Application
 
         public override bool Matches(IBindingMetadata metadata)
         {
+            // Binding metadata is keyed by this attribute's full type name, so a binding matches only
+            // when it carries that key with an equal agent type.
             // A binding without metadata keyed by this attribute's full type name never matches.
             return metadata.Has(GetType().FullName) && metadata.Get<InjectingAgentType>(GetType().FullName) == _agentType;
         }

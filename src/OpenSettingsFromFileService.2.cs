@@ -12,24 +12,8 @@ using Ninject;
 
 namespace ConnectionSettings.Application;
 
-internal sealed class OpenSettingsFromFileService : BaseAgent, IOpenSettingsFromFileService
+internal sealed partial class OpenSettingsFromFileService : BaseAgent, IOpenSettingsFromFileService
 {
-    private readonly IAgent<ISerializerMessage> _serializer;
-    private readonly IAgent<IPresenterManagerMessage> _presenterManager;
-
-    public OpenSettingsFromFileService(
-        [Inject(agentType: InjectingAgentType.ErrorHandler)] IAgent<Exception> errorHandler,
-        [Inject(agentType: InjectingAgentType.Logger)] IAgent<LogMessage> logger,
-        [Inject(ConnectionSettingsDiKeys.SerializerAgent)] IAgent<ISerializerMessage> serializer,
-        [Inject(ConnectionSettingsDiKeys.PresenterManager)] IAgent<IPresenterManagerMessage> presenterManager)
-        : base(errorHandler, logger, null)
-    {
-        _serializer = serializer;
-        _presenterManager = presenterManager;
-
-        RegisterHandler<DeserializeFromFileResult>(Handle);
-    }
-
     public Task Open(
         Guid connectionSettingsComponentUId,
         string fileName,

@@ -17,7 +17,7 @@ using FunctionalProgramming;
 
 namespace ConnectionSettings.Application
 {
-    internal sealed class OpenSettingsFromFileService : BaseAgent, IOpenSettingsFromFileService
+    internal sealed partial class OpenSettingsFromFileService : BaseAgent, IOpenSettingsFromFileService
     {
         private readonly IAgent<ISerializerMessage> _serializer;
         private readonly IAgent<IPresenterManagerMessage> _presenterManager;
@@ -30,23 +30,6 @@ namespace ConnectionSettings.Application
             // Must be registered before any Open call so that the serializer's reply has a
             // handler.
             RegisterHandler<DeserializeFromFileResult>(Handle);
-        }
-
-        public Task Open(Guid connectionSettingsComponentUId, string fileName,
-            EditorModule.MessageSystem.CommandHeaders.ReturnAddressHeader<EditorModule.MessageSystem.SuccessfulResult> header)
-        {
-            return _serializer.Send(new DeserializeFromFile(header, connectionSettingsComponentUId, fileName, Self));
-        }
-
-        private Task Handle(DeserializeFromFileResult r)
-        {
-            // The presenter is created with the loaded address and port before the exception is
-            // checked, so it exists even when deserialization reported an error. The reply is sent
-            // only after that send completes.
-            return _presenterManager.Send(new AddNewPresenter(r.ConnectionSettingsComponentUId, r.IpAddress, r.Port))
-                .Then(() => r.Exception.Match(
-                    ex => r.Header.ReturnChannel.Send(new EditorModule.MessageSystem.SystemErrorResult(ex)),
-                    () => r.Header.ReturnChannel.Send(new OpenComponentFromFileResult { Component = new EditorModule.Messages.ProjectComponent { UniqueId = r.ConnectionSettingsComponentUId } })));
         }
     }
 }

@@ -1,6 +1,6 @@
 /*
  * Discards unsaved changes. It asks the serializer for the saved settings, asks the presenter
- * manager for the component's presenter, and pushes the saved address and port into that
+ * manager for the component's presenter, and pushes all four saved settings into that
  * presenter. Unlike the other services, it uses request and reply calls instead of registered
  * handlers.
  */
@@ -38,6 +38,8 @@ namespace ConnectionSettings.Application
 
         public Task Rollback(Guid connectionSettingsComponentUId, Option<IMessageChannel<RollbackComponentChangesResult>> returnChannel)
         {
+            // Rereads the stored settings and pushes them into the open presenter, discarding unsaved
+            // edits.
             // Any exception in the chain, including a missing presenter, reaches OnFailure. The
             // error goes to the return channel as a SystemErrorResult, or to the error handler
             // when no channel was given. On success, a RollbackComponentChangesResult is sent only
@@ -47,7 +49,11 @@ namespace ConnectionSettings.Application
                 .Then(result => result.Unwrap())
                 .Then(settings => _presenterManager.Ask<IAgent<IEditorPresenterMessage>>(new GetPresenterByComponentUId(connectionSettingsComponentUId))
                     .Then(agent => agent ?? throw new InvalidOperationException())
-                    .Then(presenter => presenter.Send(new UpdateConnectionSettings(settings.IpAddress, settings.Port)))))
+                    .Then(presenter => presenter.Send(new UpdateConnectionSettings(
+                        settings.Login,
+                        settings.Password,
+                        settings.IpAddress,
+                        settings.Port)))))
                 .Tap(_ => returnChannel.Tap(async channel => await channel.Send(new RollbackComponentChangesResult
                 {
                     Component = new EditorModule.Messages.ProjectComponent

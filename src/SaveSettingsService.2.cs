@@ -8,25 +8,13 @@ using FunctionalProgramming;
 
 namespace ConnectionSettings.Application;
 
-public sealed class SaveSettingsService : BaseAgent
+public sealed partial class SaveSettingsService : BaseAgent
 {
-    private readonly IReplyAgent<IPresenterManagerMessage> _presenterManager;
-    private readonly IAgent<ISerializerMessage> _serializer;
-
-    public SaveSettingsService(
-        IAgent<Exception> errorHandler,
-        IAgent<LogMessage> logAgent,
-        IReplyAgent<IPresenterManagerMessage> presenterManager,
-        IAgent<ISerializerMessage> serializer)
-        : base(errorHandler, logAgent, null)
-    {
-        _presenterManager = presenterManager;
-        _serializer = serializer;
-
-        RegisterHandler<Save>(Handle);
-        RegisterHandler<SerializeResult>(Handle);
-    }
-
+    /// <summary>
+    /// Each Then step waits for the one before it. A missing presenter or settings reply throws
+    /// and ends the chain before anything reaches the serializer. The service passes itself as
+    /// Sender, so the serializer has this agent to address its reply to.
+    /// </summary>
     private Task Handle(Save c)
     {
         // Saves what the presenter currently shows, not what is stored. A missing presenter or
@@ -37,8 +25,8 @@ public sealed class SaveSettingsService : BaseAgent
             .Then(presenter => presenter.Ask<GetCurrentSettingsResult>(new GetCurrentSettings()))
             .Then(result => result ?? throw new InvalidOperationException())
             .Then(result => _serializer.Send(new Serialize(
-                activityHeader: c.Header,
-                settingsComponentUId: c.ComponentUId,
+                header: c.Header,
+                componentUId: c.ComponentUId,
                 login: result.Login,
                 password: result.Password,
                 ipAddress: result.IpAddress.Value,
@@ -46,6 +34,10 @@ public sealed class SaveSettingsService : BaseAgent
                 sender: this)));
     }
 
+    /// <summary>
+    /// Marking the presenter and replying to the caller run at the same time. A presenter that
+    /// is no longer found is skipped, but the caller still gets SuccessfulResult.
+    /// </summary>
     private Task Handle(SerializeResult c)
     {
         // Unlike the Save path, a missing presenter here is tolerated and only skips MarkAsSaved.

@@ -13,27 +13,19 @@ namespace ConnectionSettings.Application;
 /// Routes device connection events to the editor panels whose access settings match the event's
 /// login, password, IP address and port.
 /// </summary>
-public class UpdateDeviceInformationService : BaseAgent
+public partial class UpdateDeviceInformationService : BaseAgent
 {
     readonly IReplyAgent<IPresenterManagerMessage> _presenterManager;
-
-    public UpdateDeviceInformationService(IAgent<Exception> errorHandler, IAgent<LogMessage> logAgent, IReplyAgent<IPresenterManagerMessage> presenterManager) : base(errorHandler, logAgent)
-    {
-        _presenterManager = presenterManager;
-        // All four handlers share the name Handle; the overload is picked by the event type given
-        // to RegisterHandler.
-        RegisterHandler<DeviceConnectedEvent>(Handle);
-        RegisterHandler<DeviceDisconnectedEvent>(Handle);
-        RegisterHandler<StartPollingFailedEvent>(Handle);
-        RegisterHandler<DevicePollingStoppedEvent>(Handle);
-    }
 
     /// <summary>
     /// The lookup result is turned into an option, so when no panel matches, the handler just
     /// completes and nothing is sent.
+    /// Sends the success notice first, then the device name, version, model and modification.
+    /// Last comes Connected status, carrying the event's autorun and application-running flags.
     /// </summary>
     Task Handle(DeviceConnectedEvent ev) =>
-        _presenterManager.Ask(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
+        _presenterManager
+            .Ask<IAgent<IEditorPresenterMessage>>(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
             .AsOption()
             .Match(presenter => presenter
                     .Send(ShowNotification.AsSuccess())
@@ -44,11 +36,12 @@ public class UpdateDeviceInformationService : BaseAgent
                 () => Task.CompletedTask);
 
     /// <summary>
-    /// On disconnect the panel shows the error before it is marked ConnectionFailed, with autorun
-    /// off and the application running state left null.
+    /// Shows the event's error title and message, then sets ConnectionFailed with autorun
+    /// cleared and application-running left null as unknown.
     /// </summary>
-    Task Handle(DeviceDisconnectedEvent ev) =>
-        _presenterManager.Ask(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
+    Task Handle(DeviceConnectionLostEvent ev) =>
+        _presenterManager
+            .Ask<IAgent<IEditorPresenterMessage>>(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
             .AsOption()
             .Match(presenter => presenter
                     .Send(ShowNotification.WithError(ev.ErrorTitle, ev.ErrorMessage))
@@ -61,7 +54,8 @@ public class UpdateDeviceInformationService : BaseAgent
     /// status is not changed here.
     /// </summary>
     Task Handle(StartPollingFailedEvent ev) =>
-        _presenterManager.Ask(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
+        _presenterManager
+            .Ask<IAgent<IEditorPresenterMessage>>(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
             .AsOption()
             .Match(presenter => presenter
                     .Send(ShowNotification.WithError(ev.ErrorTitle, ev.ErrorMessage))
@@ -69,10 +63,11 @@ public class UpdateDeviceInformationService : BaseAgent
                 () => Task.CompletedTask);
 
     /// <summary>
-    /// A stopped poll only clears the device details and shows no notification.
+    /// Only clears device details: it sends no notification and no status message.
     /// </summary>
-    Task Handle(DevicePollingStoppedEvent ev) =>
-        _presenterManager.Ask(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
+    Task Handle(DeviceDisconnectedEvent ev) =>
+        _presenterManager
+            .Ask<IAgent<IEditorPresenterMessage>>(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
             .AsOption()
             .Match(presenter => presenter.Send(new ResetDeviceInformation()), () => Task.CompletedTask);
 }

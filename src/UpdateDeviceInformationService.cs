@@ -15,65 +15,17 @@ using FunctionalProgramming;
 
 namespace ConnectionSettings.Application
 {
-    public class UpdateDeviceInformationService : BaseAgent
+    public partial class UpdateDeviceInformationService : BaseAgent
     {
-        private readonly IReplyAgent<IPresenterManagerMessage> _presenterManager;
-
         public UpdateDeviceInformationService(IAgent<Exception> errorHandler, IAgent<LogMessage> logAgent, IReplyAgent<IPresenterManagerMessage> presenterManager) : base(errorHandler, logAgent)
         {
             _presenterManager = presenterManager;
-            
+            // All four handlers share the name Handle; the overload is picked by the event type given
+            // to RegisterHandler.
             RegisterHandler<DeviceConnectedEvent>(Handle);
             RegisterHandler<DeviceConnectionLostEvent>(Handle);
             RegisterHandler<StartPollingFailedEvent>(Handle);
             RegisterHandler<DeviceDisconnectedEvent>(Handle);
         }
-
-        /// <summary>
-        /// Sends the success notice first, then the device name, version, model and modification.
-        /// Last comes Connected status, carrying the event's autorun and application-running flags.
-        /// </summary>
-        private Task Handle(DeviceConnectedEvent ev) =>
-            _presenterManager
-                .Ask<IAgent<IEditorPresenterMessage>>(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
-                .AsOption()
-                .Match(
-                    presenter => presenter.Send(ShowNotification.AsSuccess()).Then(() => presenter.Send(UpdateDeviceInformation.WithInfo(ev.DeviceName, ev.DeviceVersion, ev.DeviceModel, ev.DeviceModification)))
-                    .Then(() => presenter.Send(new UpdateConnectionStatus(ConnectionStatus.Connected, ev.IsAutorunMode, ev.IsApplicationRunning))), () => Task.CompletedTask);
-
-        /// <summary>
-        /// Shows the event's error title and message, then sets ConnectionFailed with autorun
-        /// cleared and application-running left null as unknown.
-        /// </summary>
-        private Task Handle(DeviceConnectionLostEvent ev) =>
-            _presenterManager
-                .Ask<IAgent<IEditorPresenterMessage>>(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
-                .AsOption()
-                .Match(
-                    presenter => presenter.Send(ShowNotification.WithError(ev.ErrorTitle, ev.ErrorMessage))
-                        .Then(() => presenter.Send(new UpdateConnectionStatus(ConnectionStatus.ConnectionFailed, false, null))), 
-                    () => Task.CompletedTask);
-
-        /// <summary>
-        /// Shows the error and then clears device details, but sends no status message, so the
-        /// connection status stays as it was.
-        /// </summary>
-        private Task Handle(StartPollingFailedEvent ev) =>
-            _presenterManager
-                .Ask<IAgent<IEditorPresenterMessage>>(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
-                .AsOption()
-                .Match(
-                    presenter => presenter.Send(ShowNotification.WithError(ev.ErrorTitle, ev.ErrorMessage))
-                        .Then(() => presenter.Send(new ResetDeviceInformation())), () => Task.CompletedTask);
-
-        /// <summary>
-        /// Only clears device details: it sends no notification and no status message.
-        /// </summary>
-        private Task Handle(DeviceDisconnectedEvent ev) => 
-            _presenterManager
-                .Ask<IAgent<IEditorPresenterMessage>>(new GetPresentersByConnectionSettings(ev.Login, ev.Password, ev.IpAddress, ev.Port))
-                .AsOption()
-                .Match(
-                    presenter => presenter.Send(new ResetDeviceInformation()), () => Task.CompletedTask);
     }
 }

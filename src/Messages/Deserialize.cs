@@ -2,6 +2,7 @@ namespace ConnectionSettings.Application.Messages;
 
 /// <summary>
 /// Identifies the component only; the settings are returned as a DeserializeResult.
+/// Carries only a component id, with no return header and no sender.
 /// </summary>
 public sealed class Deserialize : ISerializerMessage
 {

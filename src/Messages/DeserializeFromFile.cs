@@ -16,6 +16,9 @@ public sealed class DeserializeFromFile : Message<ReturnAddressHeader<Successful
 	
     public IAgent Sender { get; }
 	
+    /// <summary>
+    /// The componentUId argument is stored as ConnectionSettingsComponentUId.
+    /// </summary>
     public DeserializeFromFile(ReturnAddressHeader<SuccessfulResult> header, Guid componentUId, string fileName, IAgent sender)
         : base(header)
     {

@@ -39,12 +39,17 @@ public sealed class DeserializeFromFileResult : Message<ReturnAddressHeader<Succ
         Port = port;
     }
 
+    /// <summary>
+    /// On success Exception is Prelude.None, so an Exception that holds a value marks a
+    /// failure.
+    /// </summary>
     public static DeserializeFromFileResult AsSuccess(ReturnAddressHeader<SuccessfulResult> header, string login, string password, string ip, string port, Guid connectionSettingsComponentUId) =>
         new(header, None, login, password, ip, port, connectionSettingsComponentUId);
 
     /// <summary>
     /// The exception is converted to an option holding it, and all four settings are set to empty
     /// strings.
+    /// Exception, not the settings, is what tells failure from success.
     /// </summary>
     public static DeserializeFromFileResult AsFailure(ReturnAddressHeader<SuccessfulResult> header, Exception exception, Guid connectionSettingsComponentUId)=> 
         new(header, exception, string.Empty, string.Empty, string.Empty, string.Empty, connectionSettingsComponentUId);

@@ -2,6 +2,7 @@ namespace ConnectionSettings.Application.Messages;
 
 /// <summary>
 /// Plain values with no validity flags, unlike GetCurrentSettingsResult.
+/// A plain set of the four settings with no header and no exception.
 /// </summary>
 public sealed class DeserializeResult
 {

@@ -7,18 +7,22 @@ using AgentModel.Contract;
 
 namespace ConnectionSettings.Application.Messages
 {
+    /// <summary>
+    /// IP address and port come with a validity flag while login and password are plain strings; Sender
+    /// stays null unless one is given.
+    /// </summary>
     public sealed class GetCurrentSettingsResult
     {
         public string Login { get; }
         public string Password { get; }
         public SettingsData IpAddress { get; }
         public SettingsData Port { get; }
-        public IAgent<IEditorPresenterMessage> Sender { get; }
+        public IAgent<IEditorPresenterMessage>? Sender { get; }
         public ConnectionStatus ConnectionStatus { get; }
         /// <summary>
         /// Sender defaults to null when the caller does not supply one.
         /// </summary>
-        public GetCurrentSettingsResult(string login, string password, SettingsData ipAddress, SettingsData port, ConnectionStatus connectionStatus, IAgent<IEditorPresenterMessage> sender = null)
+        public GetCurrentSettingsResult(string login, string password, SettingsData ipAddress, SettingsData port, ConnectionStatus connectionStatus, IAgent<IEditorPresenterMessage>? sender = null)
         {
             Login = login;
             Password = password;
@@ -26,22 +30,6 @@ namespace ConnectionSettings.Application.Messages
             Port = port;
             ConnectionStatus = connectionStatus;
             Sender = sender;
-        }
-    }
-
-    /// <summary>
-    /// Pairs a raw text value with a validity flag. SaveSettingsService reads only Value and
-    /// ignores IsValid.
-    /// </summary>
-    public sealed class SettingsData
-    {
-        public string Value { get; }
-        public bool IsValid { get; }
-
-        public SettingsData(string value, bool isValid)
-        {
-            Value = value;
-            IsValid = isValid;
         }
     }
 }

@@ -3,6 +3,8 @@ namespace ConnectionSettings.Application.Messages;
 /// <summary>
 /// All four values are used to pick panels, so an event only reaches panels with exactly these
 /// settings.
+/// UpdateDeviceInformationService uses this to route device events. All four values are copied
+/// straight from the event.
 /// </summary>
 public sealed class GetPresentersByConnectionSettings : IPresenterManagerMessage
 {

@@ -16,22 +16,4 @@ namespace ConnectionSettings.Application.Messages
     public interface ISaveSettingsServiceMessage
     {
     }
-    
-    public sealed class Save : Message<ReturnAddressHeader<SuccessfulResult>>, ISaveSettingsServiceMessage
-    {
-        public Guid ComponentUId { get; }
-        public Save(ReturnAddressHeader<SuccessfulResult> header, Guid componentUId) : base(header)
-        {
-            ComponentUId = componentUId;
-        }
-    }
-    
-    public sealed class SerializeResult : Message<ReturnAddressHeader<SuccessfulResult>>, ISaveSettingsServiceMessage
-    {
-        public Guid ComponentUId { get; }
-        public SerializeResult(ReturnAddressHeader<SuccessfulResult> header, Guid componentUId) : base(header)
-        {
-            ComponentUId = componentUId;
-        }
-    }
 }

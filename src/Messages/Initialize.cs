@@ -17,6 +17,10 @@ public sealed class Initialize : Message<ReturnAddressHeader<CreateComponentByFi
 
     public string FileName { get; }
 
+    /// <summary>
+    /// The constructor is internal, so code outside this assembly can receive an Initialize but
+    /// cannot build one. Sender is optional and defaults to null.
+    /// </summary>
     internal Initialize(ReturnAddressHeader<CreateComponentByFileNamesResult> header, Guid componentUId,
         string fileName, IAgent? sender = null) 
         : base(header)

@@ -9,6 +9,10 @@ using EditorModule.Messages.CommandResults;
 
 namespace ConnectionSettings.Application.Messages
 {
+    /// <summary>
+    /// Carries the component id and file name forward, with the header that says where the creation
+    /// result must be sent.
+    /// </summary>
     public sealed class InitializeResult : Message<EditorModule.MessageSystem.CommandHeaders.ReturnAddressHeader<CreateComponentByFileNamesResult>>
     {
         public Guid ComponentUId { get; }

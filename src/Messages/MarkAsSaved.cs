@@ -3,6 +3,9 @@
  */
 namespace ConnectionSettings.Application.Messages
 {
+    /// <summary>
+    /// Carries no data; the message type alone is the instruction.
+    /// </summary>
     public sealed class MarkAsSaved : IEditorPresenterMessage
     {
     }

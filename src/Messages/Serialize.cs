@@ -23,6 +23,10 @@ public sealed class Serialize : Message<ReturnAddressHeader<SuccessfulResult>>, 
     
     public IAgent? Sender { get; }
 
+    /// <summary>
+    /// SaveSettingsService builds this with itself as Sender and the login, password, address and
+    /// port values it got from the presenter.
+    /// </summary>
     internal Serialize(ReturnAddressHeader<SuccessfulResult> header, Guid componentUId,
         string login, string password, string ipAddress, string port, IAgent? sender = null)
         : base(header)

@@ -2,6 +2,7 @@ namespace ConnectionSettings.Application.Messages;
  
 /// <summary>
 /// Pairs the entered text with whether it passed validation.
+/// SaveSettingsService reads only Value and ignores IsValid.
 /// </summary>
 public sealed class SettingsData
 {

@@ -3,15 +3,11 @@ namespace ConnectionSettings.Application.Messages;
 /// <summary>
 /// Sends the four access settings to a panel as plain strings.
 /// </summary>
-public sealed class UpdateConnectionSettings : IEditorPresenterMessage
+public sealed partial class UpdateConnectionSettings : IEditorPresenterMessage
 {
     public string Login { get; }
 
     public string Password { get; }
-
-    public string IpAddress { get; }
-
-    public string Port { get; }
 
     public UpdateConnectionSettings(string login, string password, string ipAddress, string port)
     {

@@ -1,19 +1,14 @@
 /*
- * A presenter message that carries an IP address and a port, both as unparsed strings.
+ * A presenter message that carries a login, a password, an IP address and a port, all as unparsed
+ * strings.
  */
 using AgentModel.Contract;
 
 namespace ConnectionSettings.Application.Messages
 {
-    public sealed class UpdateConnectionSettings : IEditorPresenterMessage
+    public sealed partial class UpdateConnectionSettings : IEditorPresenterMessage
     {
         public string IpAddress { get;}
         public string Port { get;}
-
-        public UpdateConnectionSettings(string ipAddress, string port)
-        {
-            IpAddress = ipAddress;
-            Port = port;
-        }
     }
 }

@@ -4,6 +4,10 @@
  */
 namespace ConnectionSettings.Application.Messages
 {
+    /// <summary>
+    /// One text per field; each string holds the error text to show for login, password, IP address
+    /// or port.
+    /// </summary>
     public sealed class UpdateConnectionSettingsErrors : IEditorPresenterMessage
     {
         public string LoginErrorMessage { get;}

@@ -4,6 +4,9 @@
  */
 namespace ConnectionSettings.Application.Messages
 {
+    /// <summary>
+    /// IsApplicationRunning is nullable: null where the state is not known.
+    /// </summary>
     public sealed class UpdateConnectionStatus : IEditorPresenterMessage
     {
         public ConnectionStatus ConnectionStatus { get;}

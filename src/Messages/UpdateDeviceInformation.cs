@@ -4,6 +4,9 @@
  */
 namespace ConnectionSettings.Application.Messages
 {
+    /// <summary>
+    /// The constructor is private; use WithInfo for real values or AsEmpty for placeholders.
+    /// </summary>
     public sealed class UpdateDeviceInformation : IEditorPresenterMessage
     {
         public string DeviceName { get; }

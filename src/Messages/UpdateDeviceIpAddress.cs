@@ -3,6 +3,9 @@
  */
 namespace ConnectionSettings.Application.Messages
 {
+    /// <summary>
+    /// Sends a single IP address to a panel.
+    /// </summary>
     public sealed class UpdateDeviceIpAddress : IEditorPresenterMessage
     {
         public string DeviceIpAddress { get; }

@@ -1,9 +1,0 @@
-namespace ConnectionSettings.Application;
-
-/// <summary>
-/// Works per connection settings component.
-/// </summary>
-public interface IRollBackService
-{
-    Task Rollback(Guid connectionSettingsComponentUId);
-}

@@ -1,6 +1,0 @@
-namespace ConnectionSettings.Application.Messages;
-
-/// <summary>
-/// Carries no data; the reply is expected as a GetCurrentSettingsResult.
-/// </summary>
-public sealed class GetCurrentSettings : IEditorPresenterMessage;

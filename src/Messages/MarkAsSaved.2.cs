@@ -1,6 +1,0 @@
-namespace ConnectionSettings.Application.Messages;
-
-/// <summary>
-/// Carries no data; the message type alone is the instruction.
-/// </summary>
-public sealed class MarkAsSaved : IEditorPresenterMessage;
