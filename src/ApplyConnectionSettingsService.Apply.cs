@@ -112,7 +112,7 @@ internal partial class ApplyConnectionSettingsService : BaseAgent, IApplyConnect
             // parameter order. If only the validity check fails and every field is filled, all
             // four texts are null and only the notification and the reset appear.
             presenter.Send(new UpdateConnectionSettingsErrors(
-                loginErrorMessage1: string.IsNullOrEmpty(login) ? Resources.EmptyLoginErrorMessage : null,
+                loginErrorMessage: string.IsNullOrEmpty(login) ? Resources.EmptyLoginErrorMessage : null,
                 passwordErrorMessage: string.IsNullOrEmpty(password) ? Resources.EmptyPasswordErrorMessage : null,
                 ipAddressErrorMessage: string.IsNullOrEmpty(ipAddress) ? Resources.EmptyIpAddressErrorMessage : null,
                 portErrorMessage: string.IsNullOrEmpty(port) ? Resources.EmptyPortErrorMessage : null)),

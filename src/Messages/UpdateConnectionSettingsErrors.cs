@@ -19,10 +19,10 @@ namespace ConnectionSettings.Application.Messages
         /// Each argument is stored in the property of the same position, as given. Null or empty
         /// texts are not checked here.
         /// </summary>
-        public UpdateConnectionSettingsErrors(string loginErrorMessage1, string passwordErrorMessage,
+        public UpdateConnectionSettingsErrors(string loginErrorMessage, string passwordErrorMessage,
             string ipAddressErrorMessage, string portErrorMessage)
         {
-            LoginErrorMessage = loginErrorMessage1;
+            LoginErrorMessage = loginErrorMessage;
             PasswordErrorMessage = passwordErrorMessage;
             IpAddressErrorMessage = ipAddressErrorMessage;
             PortErrorMessage = portErrorMessage;
