@@ -1,5 +1,5 @@
-// The host's part: a kernel with the stand-in host agents and the plug-in's module, then jobs 1 to 8
-// in turn, printing what each returned or showed.
+// The host's part: a kernel with the stand-in host agents and the plug-in's module, then each of the
+// plug-in's uses in turn, printing what each returned or showed.
 using AgentModel;
 using AgentModel.Contract;
 using ConnectionSettings.Application;
@@ -89,9 +89,9 @@ static List<object> Drain(List<object> received)
     return drained;
 }
 
-static void Print(string job, IEnumerable<object> received, EditorPresenter? presenter)
+static void Print(string step, IEnumerable<object> received, EditorPresenter? presenter)
 {
-    Console.WriteLine(job);
+    Console.WriteLine(step);
     foreach (var message in received)
         Console.WriteLine($"   received {Describe(message)}");
     if (presenter is null)

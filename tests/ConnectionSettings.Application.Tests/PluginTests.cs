@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ConnectionSettings.Application.Tests;
 
-public sealed class JobTests : IDisposable
+public sealed class PluginTests : IDisposable
 {
     private readonly Plugin _plugin = new();
 
