@@ -80,7 +80,7 @@ foreach (var error in errors.Received)
 return 0;
 
 async Task<EditorPresenter> Presenter(Guid componentUId) =>
-    (EditorPresenter)await host.PresenterManager.Ask<IReplyAgent<IEditorPresenterMessage>>(new GetPresenterByComponentUId(componentUId));
+    await host.PresenterManager.Ask<EditorPresenter>(new GetPresenterByComponentUId(componentUId));
 
 static List<object> Drain(List<object> received)
 {

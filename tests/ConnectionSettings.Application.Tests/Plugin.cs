@@ -34,7 +34,7 @@ internal sealed class Plugin : IDisposable
     public string File(string name) => Path.Combine(_folder, name);
 
     public async Task<EditorPresenter?> Presenter(Guid componentUId) =>
-        (EditorPresenter?)await PresenterManager.Ask<IReplyAgent<IEditorPresenterMessage>>(new GetPresenterByComponentUId(componentUId));
+        await PresenterManager.Ask<EditorPresenter?>(new GetPresenterByComponentUId(componentUId));
 
     public async Task<EditorPresenter> AddNew(Guid componentUId, string fileName)
     {

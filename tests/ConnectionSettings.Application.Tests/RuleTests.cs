@@ -121,11 +121,11 @@ public sealed class RuleTests : IDisposable
 
         await Connect();
         await service.Send(new StartPollingFailedEvent { Login = "admin", Password = "secret", IpAddress = "192.168.1.10", Port = "5000", ErrorTitle = "polling", ErrorMessage = "failed" });
-        Assert.Equal(("polling", "-", ConnectionStatus.Connected), (presenter.Notification!.ErrorTitle, presenter.DeviceInformation.DeviceName, presenter.ConnectionStatus));
+        Assert.Equal(("polling", Constants.UnsetDeviceInformation, ConnectionStatus.Connected), (presenter.Notification!.ErrorTitle, presenter.DeviceInformation.DeviceName, presenter.ConnectionStatus));
 
         await Connect();
         await service.Send(new DeviceDisconnectedEvent { Login = "admin", Password = "secret", IpAddress = "192.168.1.10", Port = "5000" });
-        Assert.Equal(("-", false), (presenter.DeviceInformation.DeviceName, presenter.Notification!.IsFailure));
+        Assert.Equal((Constants.UnsetDeviceInformation, false), (presenter.DeviceInformation.DeviceName, presenter.Notification!.IsFailure));
     }
 
     [Theory]
